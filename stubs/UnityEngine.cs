@@ -159,8 +159,8 @@ namespace UnityEngine {
 		public static Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
 		public static Object Load(string path) {
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
-			if (File.Exists(file)) return new TextAsset { name = path, text = File.ReadAllText(file) };
-			return prefabs.ContainsKey(path) ? new Prefab { name = path, build = prefabs[path] } : null;
+			if (File.Exists(file)) return new TextAsset { text = File.ReadAllText(file) };
+			return prefabs.ContainsKey(path) ? new Prefab { build = prefabs[path] } : null;
 		}
 	}
 
