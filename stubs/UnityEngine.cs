@@ -180,8 +180,10 @@ namespace UnityEngine {
 		static HashSet<(CircleCollider2D, CircleCollider2D)> touching = new HashSet<(CircleCollider2D, CircleCollider2D)>();
 
 		public static void Play(float seconds) {
-			for (int i = (int)Math.Round(seconds / Time.fixedDeltaTime); i > 0; i--) Frame();
+			for (int i = Frames(seconds); i > 0; i--) Frame();
 		}
+
+		static int Frames(float seconds) { return (int)Math.Round(seconds / Time.fixedDeltaTime); }
 
 		public static void Frame() {
 			Time.frameCount++;
@@ -209,7 +211,7 @@ namespace UnityEngine {
 		public static void Resume(IEnumerator routine) {
 			if (!routine.MoveNext()) return;
 			var wait = routine.Current as WaitForSeconds;
-			coroutines.Add((routine, Time.frameCount + (wait == null ? 1 : (int)Math.Round(wait.seconds / Time.fixedDeltaTime))));
+			coroutines.Add((routine, Time.frameCount + (wait == null ? 1 : Frames(wait.seconds))));
 		}
 
 		// Calls the message on each script of the objects active when the phase begins, with Start first.
