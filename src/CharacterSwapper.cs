@@ -58,7 +58,7 @@ public class CharacterSwapper : MonoBehaviour {
 			child.gameObject.SetActive(false);
 			child.gameObject.renderer.enabled = false;
 		}
-		myPhysics.gameObject.SetActive(false);
+		myPhysics.SetActive(false);
 		foreach(Transform child in transform) {
 			child.gameObject.SetActive(false);
 			child.gameObject.renderer.enabled = false;

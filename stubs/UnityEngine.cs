@@ -37,7 +37,6 @@ namespace UnityEngine {
 			transform = AddComponent<Transform>();
 			Engine.objects.Add(this);
 		}
-		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
