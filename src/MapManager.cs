@@ -31,34 +31,34 @@ public class MapManager : MonoBehaviour {
 		Vector3 vec = new Vector3(0, height*blockSize, 0);
 		foreach(string line in arr){
 			vec.x = 0;
-			GameObject gameObject;
+			GameObject tile;
 			
 			// Every character advances x by one block, so spaces and unknown letters leave gaps.
 			for(int i = 0; i<line.Length;i++){
 				switch(line[i]){
 					case 'g' :
-						gameObject = (GameObject)Instantiate(Resources.Load("ground"));
-						gameObject.transform.position = vec;
+						tile = (GameObject)Instantiate(Resources.Load("ground"));
+						tile.transform.position = vec;
 					break;
 					case 't':
-						gameObject = (GameObject)Instantiate(Resources.Load("Blockswitchers/turfSwitcher"));
-						gameObject.transform.position = vec;
+						tile = (GameObject)Instantiate(Resources.Load("Blockswitchers/turfSwitcher"));
+						tile.transform.position = vec;
 					break;
 					case 'w':
-						gameObject = (GameObject)Instantiate(Resources.Load("Blockswitchers/waterSwitcher"));
-						gameObject.transform.position = vec;
+						tile = (GameObject)Instantiate(Resources.Load("Blockswitchers/waterSwitcher"));
+						tile.transform.position = vec;
 					break;
 					case 'f':
-						gameObject = (GameObject)Instantiate(Resources.Load("Blockswitchers/geyserSwitch"));
-						gameObject.transform.position = vec;
+						tile = (GameObject)Instantiate(Resources.Load("Blockswitchers/geyserSwitch"));
+						tile.transform.position = vec;
 					break;
 					case 's':
-						gameObject = (GameObject)Instantiate(Resources.Load("Blockswitchers/SnowmanSwitcher"));
-						gameObject.transform.position = vec;
+						tile = (GameObject)Instantiate(Resources.Load("Blockswitchers/SnowmanSwitcher"));
+						tile.transform.position = vec;
 					break;
 					case 'c':
-						gameObject = (GameObject)Instantiate(Resources.Load("win"));
-						gameObject.transform.position = vec;
+						tile = (GameObject)Instantiate(Resources.Load("win"));
+						tile.transform.position = vec;
 					break;
 				}
 				vec.x = vec.x + blockSize;
