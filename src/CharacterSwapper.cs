@@ -34,10 +34,9 @@ public class CharacterSwapper : MonoBehaviour {
 		newPhysics.transform.position = transform.position;
 		CircleCollider2D newCircle = newPhysics.collider2D as CircleCollider2D;
 		CircleCollider2D oldCircle = myPhysics.collider2D as CircleCollider2D;
-		Vector3 newPhysicsPosition;
-		// Takes this object's x but keeps the new body's own height. A bigger new circle is raised
+		// Keeps this object's place, set just above, with z at 0. A bigger new circle is raised
 		// by the radius difference: radii 0.5 to 0.8 lifts it 0.3.
-		newPhysicsPosition = new Vector3(transform.position.x, newPhysics.transform.position.y, 0);
+		Vector3 newPhysicsPosition = new Vector3(transform.position.x, newPhysics.transform.position.y, 0);
 		if (newCircle.radius > oldCircle.radius)
 				newPhysicsPosition.y += newCircle.radius - oldCircle.radius;
 		newPhysics.transform.position = newPhysicsPosition;
