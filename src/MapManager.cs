@@ -17,7 +17,7 @@ public class MapManager : MonoBehaviour {
 		txt.enabled = false;
 		print("Loading resource " + mapname);
 		// Loads a TextAsset from a Resources folder; a missing name makes textFile null and the
-		// next line throws.
+		// ToString below throws.
 		var textFile = Resources.Load(mapname) as TextAsset;
 		print(textFile);
 		var ourString = textFile.ToString();
